@@ -173,7 +173,7 @@ public class GameManager : MonoBehaviour {
             raceTime += Time.deltaTime;
             // Shows the first four characters of the elapsed seconds, so 12.3456 appears as
             // "12.3".
-            timeText.text = string.Empty + raceTime.ToString().Substring(0, 4);
+            timeText.text = string.Empty + raceTime.ToString("F3").Substring(0, 4);
         }
        
        

@@ -69,9 +69,9 @@ public class GearController : MonoBehaviour
         {
             ShiftText(string.Empty);
         }
-        // Time over max RPM adds up and is cleared only by a shift. A total of 2.5 s wrecks the
-        // car and ends the race as a rival win.
-        if (carController.engineRPM > carController.maxEngineRPM)
+        // Time over max RPM adds up while the car runs and is cleared only by a shift. A total of
+        // 2.5 s wrecks the car and ends the race as a rival win.
+        if (carController.engineRPM > carController.maxEngineRPM && carController.enabled)
         {
             lateShiftTime += Time.deltaTime;
             if (lateShiftTime >= 2.5f)

@@ -47,7 +47,7 @@ public class RaceTests
         Play.Run("wait 1");
         Assert.True(manager.gearButton.All(b => b.interactable) && Controller(manager.player).canControl && Controller(manager.rival).canControl);
         Assert.Equal(torque + 400, Controller(manager.rival).engineTorque);
-        Play.Run("wait 1");
+        Assert.DoesNotContain("Exception", Play.Run("wait 1"));
         Assert.True(manager.playerSlider.value > progress.Item1 && manager.enemySlider.value > progress.Item2);
         Assert.Equal("1.00", Play.Text("Race Time"));
     }

@@ -25,7 +25,7 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
         public T[] GetComponentsInChildren<T>() where T : class
@@ -142,7 +142,7 @@ namespace UnityEngine
     {
         Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
-        public Vector3 localPosition;
+        Vector3 localPosition;
         public Quaternion rotation;
 
         public Vector3 position

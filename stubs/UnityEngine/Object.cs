@@ -28,12 +28,7 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
-        public T[] GetComponentsInChildren<T>() where T : class
-        {
-            var found = new List<T>();
-            foreach (var go in gameObject.Tree()) found.AddRange(go.components.OfType<T>());
-            return found.ToArray();
-        }
+        public T[] GetComponentsInChildren<T>() where T : class => gameObject.Tree().SelectMany(go => go.components.OfType<T>()).ToArray();
 
         internal Component Copy(GameObject owner)
         {

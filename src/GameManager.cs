@@ -161,9 +161,9 @@ public class GameManager : MonoBehaviour {
     void Update()
     {
 
-        // Both progress values are measured from spawn point 1 and scaled by totalDistance for the
-        // sliders.
-        distanceDeltaPlayer = Vector3.Distance(player.transform.position, instansiatePoints[1].position);
+        // Each progress value is measured from that car's own spawn point and scaled by totalDistance
+        // for the sliders.
+        distanceDeltaPlayer = Vector3.Distance(player.transform.position, instansiatePoints[0].position);
         distanceDeltaEnemy = Vector3.Distance(rival.transform.position, instansiatePoints[1].position);
         playerSlider.value = distanceDeltaPlayer / totalDistance;
         enemySlider.value = distanceDeltaEnemy / totalDistance;
@@ -400,7 +400,11 @@ public class GameManager : MonoBehaviour {
         loading.SetActive(true);
 
         Time.timeScale = 1;
-        LevelSelection.levelnum++;
+        // Level 12 is the last, so its Next plays level 12 again.
+        if (LevelSelection.levelnum < 12)
+        {
+            LevelSelection.levelnum++;
+        }
         SceneManager.LoadScene("Main");
     }
 

@@ -41,8 +41,8 @@ public class VehicleSelection : MonoBehaviour {
         GoogleAnalytics.instance.LogScreen("Vehicle Selection");
     }
     /// <summary>
-    /// Each time the panel opens, the selection resets to car 1. Car 1 is marked owned on first
-    /// run, so a playable car always exists.
+    /// Each time the panel opens, the selection and the car shown reset to car 1. Car 1 is marked
+    /// owned on first run, so a playable car always exists.
     /// </summary>
     void OnEnable()
     {
@@ -54,6 +54,7 @@ public class VehicleSelection : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle1",1);
         }
         SetLocks();
+        SetSpecs(vehicelNumber);
     }
     /// <summary>
     /// Checks if Vehicles are bought otherwise sets locks

@@ -54,6 +54,9 @@ public class MenuTests
         Assert.False(Play.Shown("Buy"));
         Play.Run("click VehicleSelection NextButton");
         Assert.True(Play.Shown("Level Selection"));
+        Play.Run("click LevelSelection BackButtonClick");
+        Assert.Equal((1, "Falcon"), (VehicleSelection.vehicelNumber, Play.Text("Car Name")));
+        Assert.True(Play.Shown("Falcon") && !Play.Shown("Viper"));
     }
 
     [Fact]

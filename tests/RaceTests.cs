@@ -62,6 +62,9 @@ public class RaceTests
         Assert.Equal("You Win", Play.Text("Result"));
         Assert.False(Play.Shown("Next"));
         Assert.Equal(12, PlayerPrefs.GetInt("UnlockedLevel"));
+        Play.Run("click GameManager pauseButtonClick", "click GameManager NextButton", "wait 0.1");
+        Assert.Equal(12, LevelSelection.levelnum);
+        Assert.True(Play.Shown("Finish 12"));
     }
 
     [Fact]
@@ -85,6 +88,9 @@ public class RaceTests
         Play.Run("wait 5");
         Assert.Equal(("You Lose", "You"), (Play.Text("Result"), Play.Text("Loser")));
         Assert.False(Play.Shown("Next"));
+        // The wreck ends the race once: a pause afterwards holds.
+        Play.Run("click GameManager pauseButtonClick", "wait 0.1");
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]

@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour {
     Camera mainCamera;
     public static bool  isNewLevel;
 
-    static int carNubmer;
+    static int rivalCarNumber;
     RCC_Camera cam;
     static string rivalname;
 
@@ -196,17 +196,17 @@ public class GameManager : MonoBehaviour {
     {
         if (isNewLevel)
         {
-            carNubmer = UnityEngine.Random.Range(0, enemyCars.Length);
+            rivalCarNumber = UnityEngine.Random.Range(0, enemyCars.Length);
             rivalname =  rivalNames[UnityEngine.Random.Range(0,rivalNames.Length)];
             isNewLevel = false;
         }
 
         rivalName.text = rivalname;
 
-         // vehicelNumber is 1-based, so car 1 spawns playercars[0].
-         player = Instantiate(playercars[VehicleSelection.vehicelNumber - 1], instansiatePoints[0].position,
+         // vehicleNumber is 1-based, so car 1 spawns playercars[0].
+         player = Instantiate(playercars[VehicleSelection.vehicleNumber - 1], instansiatePoints[0].position,
             Quaternion.identity) as GameObject;
-         rival = Instantiate(enemyCars[carNubmer],
+         rival = Instantiate(enemyCars[rivalCarNumber],
             instansiatePoints[1].position, Quaternion.identity) as GameObject;
 
         carController[0] = player.GetComponent<RCC_CarControllerV3>();

@@ -95,7 +95,7 @@ public class GearController : MonoBehaviour
     /// <summary>
     /// The result text appears only when a gear actually changed. The flag is cleared either way.
     /// </summary>
-    void ShiftResltTextShow(string str)
+    void ShiftResultTextShow(string str)
     {
         if (isgearShifted)
         {
@@ -152,16 +152,16 @@ public class GearController : MonoBehaviour
         if (difference > 300)
         {
             
-            ShiftResltTextShow("Early Shift");
+            ShiftResultTextShow("Early Shift");
         }
         else if (difference <= 300 && carController.engineRPM < carController.maxEngineRPM && difference > 20)
         {
             GameManager.instance.perfectShift++;
-            ShiftResltTextShow("Perfect Shift");
+            ShiftResultTextShow("Perfect Shift");
         }
         else
         {
-            ShiftResltTextShow("Late Shift");
+            ShiftResultTextShow("Late Shift");
         }
 
         lateShiftTime = 0;

@@ -33,7 +33,7 @@ public class VehicleSelection : MonoBehaviour {
     /// <summary>
     /// Current Vehicle player has selected
     /// </summary>
-    public static int vehicelNumber ;
+    public static int vehicleNumber ;
 
     void Start()
     {
@@ -47,14 +47,14 @@ public class VehicleSelection : MonoBehaviour {
     void OnEnable()
     {
         refl.RenderProbe();
-        vehicelNumber=1;
+        vehicleNumber=1;
         
         if (PlayerPrefs.GetInt("Vehicle1") == 0)
         {
             PlayerPrefs.SetInt("Vehicle1",1);
         }
         SetLocks();
-        SetSpecs(vehicelNumber);
+        SetSpecs(vehicleNumber);
     }
     /// <summary>
     /// Checks if Vehicles are bought otherwise sets locks
@@ -64,7 +64,7 @@ public class VehicleSelection : MonoBehaviour {
         earningText.text = string.Empty + PlayerPrefs.GetInt("TotalEarning");
         // Ownership is stored per car under "Vehicle" plus its 1-based number, where 1 means
         // owned.
-        if (PlayerPrefs.GetInt("Vehicle" + vehicelNumber) == 1)
+        if (PlayerPrefs.GetInt("Vehicle" + vehicleNumber) == 1)
         {
             buyButton.SetActive(false);
             locked.SetActive(false);
@@ -75,7 +75,7 @@ public class VehicleSelection : MonoBehaviour {
             buyButton.SetActive(true);
             locked.SetActive(true);
             // carPrices is zero-based, so car 2's price is carPrices[1].
-            priceText.text = string.Empty + carPrices[vehicelNumber-1].ToString();
+            priceText.text = string.Empty + carPrices[vehicleNumber-1].ToString();
         }
     }
 
@@ -92,9 +92,9 @@ public class VehicleSelection : MonoBehaviour {
             cars[i].SetActive(false);
             specs[i].SetActive(false);
         }
-        specs[vehicelNumber - 1].SetActive(true);
-        cars[vehicelNumber-1].SetActive(true);
-        carNameText.text = carNames[vehicelNumber - 1];
+        specs[vehicleNumber - 1].SetActive(true);
+        cars[vehicleNumber-1].SetActive(true);
+        carNameText.text = carNames[vehicleNumber - 1];
     }
     /// <summary>
     /// Call for Vehicle Selection Button Fuction
@@ -102,7 +102,7 @@ public class VehicleSelection : MonoBehaviour {
     /// <param name="VN"></param>
     public void VehicleSelctionButtonClick(int VN)
     {
-        vehicelNumber = VN;
+        vehicleNumber = VN;
         SetLocks();
         SetSpecs(VN);
         refl.RenderProbe();
@@ -116,13 +116,13 @@ public class VehicleSelection : MonoBehaviour {
     {
         // A purchase needs an unowned car and enough earnings. With 500 earned, a 300 car leaves
         // 200. When earnings are short, only the display refreshes.
-        if (PlayerPrefs.GetInt("Vehicle" + vehicelNumber) == 0)
+        if (PlayerPrefs.GetInt("Vehicle" + vehicleNumber) == 0)
         {
-            if (PlayerPrefs.GetInt("TotalEarning") >= carPrices[vehicelNumber - 1])
+            if (PlayerPrefs.GetInt("TotalEarning") >= carPrices[vehicleNumber - 1])
             {
                 buyButton.SetActive(false);
-                PlayerPrefs.SetInt("Vehicle" + vehicelNumber, 1);
-                PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") - carPrices[vehicelNumber - 1]);
+                PlayerPrefs.SetInt("Vehicle" + vehicleNumber, 1);
+                PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") - carPrices[vehicleNumber - 1]);
                 earningText.text = string.Empty + PlayerPrefs.GetInt("TotalEarning");
             }
             
@@ -133,7 +133,7 @@ public class VehicleSelection : MonoBehaviour {
     public void NextButton()
     {
         // Only an owned car can move on to level selection.
-        if(PlayerPrefs.GetInt("Vehicle" + vehicelNumber) == 1)
+        if(PlayerPrefs.GetInt("Vehicle" + vehicleNumber) == 1)
         {
             levelSelectionPanel.SetActive(true);
             gameObject.SetActive(false);

@@ -55,7 +55,7 @@ public class MenuTests
         Play.Run("click VehicleSelection NextButton");
         Assert.True(Play.Shown("Level Selection"));
         Play.Run("click LevelSelection BackButtonClick");
-        Assert.Equal((1, "Falcon"), (VehicleSelection.vehicelNumber, Play.Text("Car Name")));
+        Assert.Equal((1, "Falcon"), (VehicleSelection.vehicleNumber, Play.Text("Car Name")));
         Assert.True(Play.Shown("Falcon") && !Play.Shown("Viper"));
     }
 
@@ -81,7 +81,7 @@ public class MenuTests
         PlayerPrefs.SetInt("UnlockedLevel", 3);
         Play.Run("click LevelSelection BackButtonClick");
         Assert.True(Play.Shown("Vehicle Selection"));
-        Assert.Equal(1, VehicleSelection.vehicelNumber);
+        Assert.Equal(1, VehicleSelection.vehicleNumber);
         Play.Run("click VehicleSelection NextButton");
         Assert.Equal(3, Play.Find<LevelSelection>().levelButttons.Count(b => b.interactable));
 

@@ -294,20 +294,20 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Time runs at a fifth of normal speed while wait() brakes the cars and then shows the
-    /// results.
+    /// Time runs at a fifth of normal speed while ShowResultsCoRoutine() brakes the cars and then
+    /// shows the results.
     /// </summary>
     public void LevelComplete()
     {
         Time.timeScale = 0.2f;
-        StartCoroutine(wait());
+        StartCoroutine(ShowResultsCoRoutine());
     }
 
    /// <summary>
    /// Cars are braked, disabled and silenced first. Physics is frozen only after the 1 s wait,
    /// which uses scaled time and so lasts about 5 real seconds at 0.2.
    /// </summary>
-   IEnumerator wait()
+   IEnumerator ShowResultsCoRoutine()
     {
         foreach (RCC_CarControllerV3 cc in carController)
         {
@@ -367,7 +367,7 @@ public class GameManager : MonoBehaviour {
             nextbutton.SetActive(false);
         }
         
-        StopCoroutine(wait());
+        StopCoroutine(ShowResultsCoRoutine());
     }
 
 

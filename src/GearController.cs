@@ -105,12 +105,12 @@ public class GearController : MonoBehaviour
        
         isgearShifted = false;
     }
-    IEnumerator wait()
+    IEnumerator HideShiftResultCoRoutine()
     {
         yield return new WaitForSeconds(1f);
         shiftResultText.text = string.Empty;
         shiftResultText.gameObject.SetActive(false);
-        StopCoroutine(wait());
+        StopCoroutine(HideShiftResultCoRoutine());
     }
     /// <summary>
     /// UI button function
@@ -167,7 +167,7 @@ public class GearController : MonoBehaviour
         lateShiftTime = 0;
         Debug.Log("cuurent Gear" + carController.currentGear);
 
-        StartCoroutine(wait());
+        StartCoroutine(HideShiftResultCoRoutine());
 
     }
 

@@ -173,7 +173,7 @@ public class GameManager : MonoBehaviour {
             raceTime += Time.deltaTime;
             // Shows the first four characters of the elapsed seconds, so 12.3456 appears as
             // "12.3".
-            timeText.text = string.Empty + raceTime.ToString("F3").Substring(0, 4);
+            timeText.text = raceTime.ToString("F3").Substring(0, 4);
         }
        
        
@@ -270,8 +270,8 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void TimeControl()
     {
-        TimeSpan timeSpan = System.TimeSpan.FromSeconds(levelTime);
-        if (timeSpan >= System.TimeSpan.FromSeconds(60.0))
+        TimeSpan timeSpan = TimeSpan.FromSeconds(levelTime);
+        if (timeSpan >= TimeSpan.FromSeconds(60.0))
 
         {
             timeText.text = timeSpan.ToString().Substring(4, 4);
@@ -331,15 +331,15 @@ public class GameManager : MonoBehaviour {
         if (isPlayerWin)
         {
             var gameoverBonus = UnityEngine.Random.Range(80, 100);
-            gameOverText.text = ("You Win");
-            gameOverWinnerName.text = ("You");
+            gameOverText.text = "You Win";
+            gameOverWinnerName.text = "You";
             gameOverLoserName.text = rivalname;
             // The cast applies to perfectShift only. For example, 3 perfect shifts and a bonus of
             // 85 add 3*10+85 = 115 to TotalEarning. The bonus ranges from 80 to 99.
             var totalPoints = (int) perfectShift * 10 + gameoverBonus;
             PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + totalPoints);
             gameOverperfectShifText.text = string.Empty + perfectShift * 10;
-            gameOverBonusText.text = string.Empty + gameoverBonus.ToString();
+            gameOverBonusText.text = gameoverBonus.ToString();
             // Only a win on the highest unlocked level unlocks the next one, up to level 12.
             if (LevelSelection.levelnum == PlayerPrefs.GetInt("UnlockedLevel"))
             {
@@ -354,9 +354,9 @@ public class GameManager : MonoBehaviour {
         }
         else if (isRivalWin)
         {
-            gameOverText.text = ("You Lose");
-            gameOverWinnerName.text = (rivalname);
-            gameOverLoserName.text = ("You");
+            gameOverText.text = "You Lose";
+            gameOverWinnerName.text = rivalname;
+            gameOverLoserName.text = "You";
             gameOverperfectShifText.text = "0";
             gameOverBonusText.text = "0";
             nextbutton.SetActive(false);

@@ -48,7 +48,7 @@ public class GameOverScript : MonoBehaviour {
         // Remaining time is truncated to whole seconds. The earnings shown are a random 70 to 99
         // and are not saved.
         timeText.text = ((int) GameManager.levelTime).ToString() + " SEC";
-        earningText.text = string.Empty + UnityEngine.Random.Range(70, 100).ToString();
+        earningText.text = UnityEngine.Random.Range(70, 100).ToString();
 
         levelCompleteDialog.SetActive(true);
         // Unlocks the next level only when the finished level is the highest unlocked one.

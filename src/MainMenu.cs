@@ -20,7 +20,6 @@ public class MainMenu : MonoBehaviour
 
     public GameObject InHouse;
 
-    AudioSource audioSource;
     void Start()
     {
         // Resets the time scale in case the previous scene left it changed.

@@ -75,7 +75,7 @@ public class VehicleSelection : MonoBehaviour {
             buyButton.SetActive(true);
             locked.SetActive(true);
             // carPrices is zero-based, so car 2's price is carPrices[1].
-            priceText.text = string.Empty + carPrices[vehicleNumber-1].ToString();
+            priceText.text = carPrices[vehicleNumber-1].ToString();
         }
     }
 

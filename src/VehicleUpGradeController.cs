@@ -15,7 +15,6 @@ public class VehicleUpGradeController : MonoBehaviour
     /// </summary>
     public void OnButtonClick(int index)
     {
-        int selectedValue = index * VehicleSelection.vehicleNumber;
         tyres[VehicleSelection.vehicleNumber - 1].material.SetTexture("_MainTex",carTextures[index-1]);
          tyres[VehicleSelection.vehicleNumber - 1].material.SetTexture("_BumpMap", carNormals[index - 1]);
     }
